@@ -1,0 +1,9 @@
+using System;
+
+namespace MatrixComms
+{
+    [Serializable]
+    class SerialConnection
+    {
+    }
+}

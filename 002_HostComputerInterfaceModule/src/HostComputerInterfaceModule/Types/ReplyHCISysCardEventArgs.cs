@@ -1,0 +1,35 @@
+using System;
+using System.Collections;
+
+namespace HostComputerInterface
+{
+	[Serializable]
+	public class ReplyHCISysCardEventArgs : HCIEventArgs
+	{
+		private byte		iSlotCount = 0;
+		private UInt16		iCount = 0;
+		private ArrayList	alSysCardStatus = null;
+		
+		public byte GetSlotCount()
+		{
+			return iSlotCount;
+		}
+
+		public SysCardStatus SelectCard()
+		{
+			if (iCount < iSlotCount) 
+			{
+				SysCardStatus pSysCardStatus = (SysCardStatus)(alSysCardStatus[iCount] as SysCardStatus);
+				iCount ++;
+				return pSysCardStatus;
+			}
+			return null;
+		}
+
+		public SysCardStatus SelectCard(UInt16 iCard)
+		{
+			SysCardStatus pSysCardStatus = (SysCardStatus)(alSysCardStatus[iCard] as SysCardStatus);
+			return pSysCardStatus;
+		}
+	}
+}

@@ -1,0 +1,30 @@
+using System;
+using System.Collections;
+
+namespace HostComputerInterface
+{	
+	[Serializable]
+	public class ReplyHCIVoxLevelEventArgs : HCIEventArgs
+	{
+		private UInt16		iLevelCount=0;
+		private UInt16		iCount=0;
+		private	ArrayList	alVoxLevels=null;
+
+		public VoxLevel SelectLevel()
+		{
+			if (iCount < iLevelCount) 
+			{
+				VoxLevel pLevel = (VoxLevel)(alVoxLevels[iCount] as VoxLevel);
+				iCount ++;
+				return pLevel;
+			}
+			return null;
+		}
+
+		public VoxLevel SelectLevel(UInt16 iPort)
+		{
+			VoxLevel pLevel = (VoxLevel)(alVoxLevels[iPort] as VoxLevel);
+			return (pLevel);
+		}
+	}
+}

@@ -1,0 +1,162 @@
+using System;
+using System.Net.Sockets;
+using System.Net.NetworkInformation;
+using System.IO;
+using System.IO.Ports;
+using System.Reflection;
+using System.Runtime.InteropServices;
+
+namespace matrixsocket
+{
+	[Serializable]
+	public class MMatrixSocket : TcpClient
+	{
+		// Var Def
+	    private TcpClient tcpClient;
+	    public NetworkStream networkStream;
+	    int state;
+	    int last_tx;
+	    int last_rx;
+	    int retry_counter;
+	    string sCurrentIP;
+	    ushort iCurrentHost;
+	    TcpClient pTcpClient;
+	    FileStream fs1; 
+	    StreamWriter sw1;
+	   
+	    public unsafe void Ping()
+	    {
+	    	// Message Ping
+	    	byte[] aMessage;
+	    	aMessage = new byte[6];
+	    	aMessage.Initialize();
+	  
+	    	if((state == 3)||(state == 4))
+	    	{
+		    	aMessage[0] = (byte)'Z';
+		    	aMessage[1] = (byte)0x0f;
+		    	aMessage[2] = (byte)0x00;
+		    	aMessage[3] = (byte)0x06;
+					aMessage[4] = (byte)0x2e; //crcl
+					aMessage[5] = (byte)0x8d; //crc2
+
+		    	Write(aMessage);
+			    last_tx = Module.time(null); // Get time
+			    if(last_rx == 0)
+			    {
+			       last_rx = last_tx;
+			    }
+	   		}
+	    }
+		
+		[return: MarshalAs(UnmanagedType.U1)]
+		public bool Connect(ushort iHostPort, ushort iSystem)
+	    {	
+	       bool rValue = false;   
+	    	 
+				return rValue; 
+	    }	
+
+	    public void Disconnect()
+	    {
+				try
+				{
+	     			networkStream.Close(); 
+	        		base.Close(); // Disconnect the socket
+				} catch(Exception)
+				{
+				}	       
+	    }
+
+  	[return: MarshalAs(UnmanagedType.U1)]
+	    public unsafe bool Send(byte[] aMessage)
+	    {
+	        // add CRC
+	        byte[] frame;
+	        frame= new byte[aMessage.GetLength(0)+6];
+	        frame.Initialize();
+
+	        frame[0] = (byte)'Z';
+	        frame[1] =(byte)0x0f;
+	        frame[2] =(byte)(aMessage.GetLength(0)+6 >> 8);
+	        frame[3] = (byte)((aMessage.GetLength(0)+6) & 0xff);
+
+
+	        Array.Copy(aMessage,0,frame,4,aMessage.GetLength(0));
+
+	        frame[aMessage.GetLength(0)+4] =(byte)0x2e;
+	        frame[aMessage.GetLength(0)+5] =(byte)0x8d;
+					
+						Write(frame);
+		    last_tx = Module.time(null); // Get time
+		    if(last_rx == 0)
+		    {
+		       last_rx = last_tx;
+		    }
+
+				state = 4;  // connected
+				retry_counter = 0;
+				bool bValue = true;					
+				return bValue;		      
+		}
+	
+	   	int Read(byte[] aMessage )
+	    {
+				int iRet = 0; 
+				SocketException ex = null;
+				iRet=0;
+				try
+				{
+
+					if(networkStream.DataAvailable) // DataAvailable bytes pending
+					{
+						iRet = networkStream.Read(aMessage, 0, aMessage.GetLength(0)); //reads NetworkStream into aMessage byte[]
+					}
+				}
+				catch (SocketException e)
+		    {
+		        ex = e;
+		        state = 0; // Closed :--(
+		        iRet = (int) ex.ErrorCode;
+		    }
+		
+			 	return iRet;
+	    }    
+
+	    void Write(byte[] aMessage)
+	    {
+	    	Socket stream = null;
+				try
+			    {
+		        ushort iLen;            
+						iLen = (ushort)aMessage.GetLength(0);
+						stream = this.Client;
+						stream.Send(aMessage, 0, iLen, SocketFlags.None);
+					}
+		    catch (Exception)
+		    {
+		        state = 0;
+		    }    	    
+	    }                
+	    
+		// Non-blocking read
+	    short Peek(byte[] aMessage )
+	    {
+				short Ret;   
+				Socket stream = null;
+				Ret = 0;
+				try
+				{
+					if(networkStream.DataAvailable) // DataAvailable bytes pending
+					{
+						stream = this.Client;  
+						Ret = (short)stream.Receive(aMessage, aMessage.GetLength(0), SocketFlags.Peek);  
+					}
+				} catch(SocketException)
+				{
+		        state = 0;
+				}
+				return Ret;           
+	    }   
+ 	}//end class
+}//end namespace
