@@ -9,11 +9,11 @@ namespace HostComputerInterface
 		private	UInt16 iActionCount = 0;
 		private ArrayList alActionList = null;
 
-		public HCIAction SelectAction()
+		public ActionActionList SelectAction()
 		{
 			if (iActionCount < alActionList.Count) 
 			{
-				HCIAction pActionStruct = ((HCIAction)(alActionList[iActionCount] as HCIAction));
+				ActionActionList pActionStruct = ((ActionActionList)(alActionList[iActionCount] as ActionActionList));
 				iActionCount ++;
 				return (pActionStruct);
 			}

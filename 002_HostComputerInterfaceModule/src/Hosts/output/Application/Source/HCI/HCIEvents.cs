@@ -3,8 +3,6 @@ using System.Net.Sockets;
 using System.Xml.Serialization;
 using System.IO.Compression;
 
-using GPIO;
-
 namespace HostComputerInterface
 {
 #region Reply delegates
@@ -136,6 +134,19 @@ namespace HostComputerInterface
 	public class ReplyRCILogonEventArgs : RCIEventArgs
 	{
 		private ushort iReason;
+
+		public ushort Reason
+		{
+			get
+			{
+				return iReason;
+			}
+
+			set
+			{
+				iReason = value;
+			}
+		}
 	}
 
 	[Serializable]
@@ -148,6 +159,86 @@ namespace HostComputerInterface
 	public class ReplyRCISwitchEventArgs : RCIEventArgs
 	{
 		private RecorderSwitchReply pRecorderSwitchReply;
+	}
+
+	[Serializable]
+	public class ReplyRCIRecorderConnEventArgs : RCIEventArgs
+	{
+	}
+
+	[Serializable]
+	public class RequestRecorderACLChangeEventArgs : RCIEventArgs
+	{
+	}
+
+	[Serializable]
+	public class ReplyRCITextEventArgs : RCIEventArgs
+	{
+	}
+
+	[Serializable]
+	public class ReplyRCIStatusEventArgs : RCIEventArgs
+	{
+	}
+
+	[Serializable]
+	public class ReplyRCISilenceEventArgs : RCIEventArgs
+	{
+	}
+
+	[Serializable]
+	public class ReplyRCISanRestoreEventArgs : RCIEventArgs
+	{
+	}
+
+	[Serializable]
+	public class ReplyRCIRecorderStatusEventArgs : RCIEventArgs
+	{
+	}
+
+	[Serializable]
+	public class ReplyRCIRecorderErrorEventArgs : RCIEventArgs
+	{
+	}
+
+	[Serializable]
+	public class ReplyRCIRecordEventArgs : RCIEventArgs
+	{
+	}
+
+	[Serializable]
+	public class ReplyRCIPlayEventArgs : RCIEventArgs
+	{
+	}
+
+	[Serializable]
+	public class ReplyRCIMetaEventArgs : RCIEventArgs
+	{
+	}
+
+	[Serializable]
+	public class ReplyRCIGroupEventArgs : RCIEventArgs
+	{
+	}
+
+	[Serializable]
+	public class ReplyRCIDualEventArgs : RCIEventArgs
+	{
+	}
+
+	[Serializable]
+	public class ReplyRCIChannelReleaseEventArgs : RCIEventArgs
+	{
+	}
+
+	[Serializable]
+	public class ReplyRCIAudioInitEventArgs : RCIEventArgs
+	{
+	}
+
+	[Serializable]
+	public class ReplyRCILogoffEventArgs : ReplyRCILogonEventArgs
+	{
 	}
 
 #endregion
