@@ -1,7 +1,6 @@
 namespace HostComputerInterface
 {
 	using System;
-	using Crc32;
 	using System.Net;
 	using System.Net.Sockets;
 
@@ -151,14 +150,14 @@ namespace HostComputerInterface
 	[Serializable]
 	public class ConferenceActionList : ActionActionList
 	{
-		public void AddConference(ConferenceAction iConfAction)
+		public void AddConference(HCIConfControlAction iConfAction)
 		{
-			base.AddAction(iConfAction as ConferenceAction);
+			base.AddAction(iConfAction as HCIConfControlAction);
 		}
 
-		public ConferenceAction GetConference()
+		public HCIConfControlAction GetConference()
 		{
-			return base.GetAction() as ConferenceAction;
+			return base.GetAction() as HCIConfControlAction;
 		}
 
 	}
