@@ -49,13 +49,62 @@ namespace matrixsocket
 	   		}
 	    }
 		
-		[return: MarshalAs(UnmanagedType.U1)]
-		public bool Connect(ushort iHostPort, ushort iSystem)
+		public int Connect(ushort iHostPort, string sIPAddress)
 	    {	
-	       bool rValue = false;   
-	    	 
+	       int rValue = 0;   
+				try
+				{
+					base.Connect(sIPAddress, iHostPort);
+					networkStream = GetStream();
+					state = 3;
+					sCurrentIP = sIPAddress;
+					iCurrentHost = iHostPort;
+				}
+				catch (SocketException e)
+				{
+					rValue = e.ErrorCode;
+				}
 				return rValue; 
 	    }	
+
+		// true while connected; false once closed here or by the peer
+		public bool ConnectionOK()
+		{
+			try
+			{
+				return (state == 3 || state == 4) && Client.Connected && !(Client.Poll(0, SelectMode.SelectRead) && Client.Available == 0);
+			}
+			catch (Exception)
+			{
+				return false;
+			}
+		}
+
+		// Non-blocking: the message of one whole frame, or null while none is waiting
+		public unsafe byte[] Recv()
+		{
+			byte[] header = new byte[4];
+			if (Peek(header) < 4)
+			{
+				return null;
+			}
+			byte[] frame = new byte[(header[2] << 8) | header[3]];
+			if (Peek(frame) < frame.GetLength(0))
+			{
+				return null;
+			}
+			Read(frame);
+			last_rx = Module.time(null); // Get time
+			byte[] aMessage = new byte[frame.GetLength(0) - 6];
+			Array.Copy(frame, 4, aMessage, 0, aMessage.GetLength(0));
+			return aMessage;
+		}
+
+		public void __dtor()
+		{
+			state = 0;
+			base.Dispose();
+		}
 
 	    public void Disconnect()
 	    {
