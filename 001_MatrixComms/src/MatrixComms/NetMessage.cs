@@ -39,7 +39,7 @@ namespace MatrixComms
 			}
 
 			ushort iLength = (ushort)(aMessage.GetLength(0) - 7 + 5);
-			pMessage.iMessageLength = (UInt16)(iLength + 16);
+			pMessage.iMessageLength = (UInt16)((((iLength + 16) >> 8) & 0x00FF) | (((iLength + 16) << 8) & 0xFF00));
 
 			pMessage.iMessageID = aMessage[0];
 			pMessage.iMessageFlags = aMessage[1];
