@@ -569,6 +569,12 @@ namespace HostComputerInterface
 		private UInt16 iID;
 		private UInt16 iCondition;
 
+		public RecorderSessionReply(byte msgID, byte subID, UInt16 id, UInt16 condition) : base(msgID, subID)
+		{
+			this.iID = id;
+			this.iCondition = condition;
+		}
+
 		public UInt16 ID
 		{
 			get
@@ -590,6 +596,11 @@ namespace HostComputerInterface
 	public class RecorderGroupReply : RecorderSessionReply
 	{
 		private UInt16[] groupChannels;
+
+		public RecorderGroupReply(byte msgID, byte subID, UInt16 id, UInt16 condition, UInt16[] channels) : base(msgID, subID, id, condition)
+		{
+			this.groupChannels = channels;
+		}
 
 		public UInt16 ChannelCount
 		{
@@ -615,6 +626,12 @@ namespace HostComputerInterface
 		private string dateTime;
 		private bool bUpdate;
 
+		public RecorderRecReply(byte msgID, byte subID, UInt16 id, UInt16 condition, string dateTime, bool update) : base(msgID, subID, id, condition)
+		{
+			this.dateTime = dateTime;
+			this.bUpdate = update;
+		}
+
 		public string DateTime
 		{
 			get
@@ -639,6 +656,13 @@ namespace HostComputerInterface
 		private UInt32 iStartPoint;
 		private UInt32 iDuration;
 		private bool bUpdate;
+
+		public RecorderStatusReply(byte msgID, byte subID, UInt16 id, UInt16 condition, UInt32 startPoint, UInt32 duration, bool update) : base(msgID, subID, id, condition)
+		{
+			this.iStartPoint = startPoint;
+			this.iDuration = duration;
+			this.bUpdate = update;
+		}
 
 		public UInt32 StartPoint
 		{
@@ -674,6 +698,15 @@ namespace HostComputerInterface
 		private byte iSlot;
 		private byte iDirection;
 		private UInt16 iChannel;
+
+		public RecorderChannelInitReply(byte msgID, byte subID, byte card, byte port, byte slot, byte direction, UInt16 channel) : base(msgID, subID)
+		{
+			this.iPCCardNo = card;
+			this.iPort = port;
+			this.iSlot = slot;
+			this.iDirection = direction;
+			this.iChannel = channel;
+		}
 
 		public byte PCCard
 		{
@@ -721,6 +754,11 @@ namespace HostComputerInterface
 	{
 		private UInt16 iChannel;
 
+		public RecorderChannelReply(byte msgID, byte subID, UInt16 channel) : base(msgID, subID)
+		{
+			this.iChannel = channel;
+		}
+
 		public UInt16 Channel
 		{
 			get
@@ -735,6 +773,12 @@ namespace HostComputerInterface
 	{
 		private UInt32 iErrorCount;
 		private byte iStatus;
+
+		public RecorderRestoreReply(byte msgID, byte subID, UInt16 channel, UInt32 errorCount, byte status) : base(msgID, subID, channel)
+		{
+			this.iErrorCount = errorCount;
+			this.iStatus = status;
+		}
 
 		public UInt32 ErrorCount
 		{
@@ -758,6 +802,12 @@ namespace HostComputerInterface
 	{
 		private byte iErrorType;
 		private byte iErrorState;
+
+		public RecorderErrorReply(byte msgID, byte subID, UInt16 channel, byte errorType, byte errorState) : base(msgID, subID, channel)
+		{
+			this.iErrorType = errorType;
+			this.iErrorState = errorState;
+		}
 
 		public byte ErrorType
 		{
@@ -861,6 +911,12 @@ namespace HostComputerInterface
 		UInt16 noEntries;
 		UInt16 currentEntry;
 
+		public RecorderChannelQueryReply(byte msgID, byte subID, System.Collections.ArrayList channels) : base(msgID, subID)
+		{
+			this.channelList = channels;
+			this.noEntries = (UInt16)channels.Count;
+		}
+
 		public RecChannelStatus GetNextChannel()
 		{
 			if ((noEntries == 0) || (currentEntry + 1 > channelList.Count))
@@ -873,6 +929,11 @@ namespace HostComputerInterface
 	public class RecorderQueryReply : RecorderSessionReply
 	{
 		private string sUsername;
+
+		public RecorderQueryReply(byte msgID, byte subID, UInt16 id, UInt16 condition, string username) : base(msgID, subID, id, condition)
+		{
+			this.sUsername = username;
+		}
 
 		public string Username
 		{
@@ -895,6 +956,14 @@ namespace HostComputerInterface
 		private byte iPort;
 		private byte iSlot;
 		private byte iCondition;
+
+		public RecorderSwitchReply(byte msgID, byte subID, byte card, byte port, byte slot, byte condition) : base(msgID, subID)
+		{
+			this.iCard = card;
+			this.iPort = port;
+			this.iSlot = slot;
+			this.iCondition = condition;
+		}
 
 		public byte PCCard
 		{
@@ -944,6 +1013,14 @@ namespace HostComputerInterface
 		private UInt32 iReserved;
 		private string sTextMessage;
 
+		public RecorderTextReply(byte msgID, byte subID, UInt16 textClass, UInt16 code, UInt32 reserved, string text) : base(msgID, subID)
+		{
+			this.iClass = textClass;
+			this.iCode = code;
+			this.iReserved = reserved;
+			this.sTextMessage = text;
+		}
+
 		public UInt16 Class
 		{
 			get
@@ -983,6 +1060,12 @@ namespace HostComputerInterface
 		UInt16 iChannel;
 		string sMetaData;
 
+		public RecorderACLRequest(byte msgID, byte subID, UInt16 channel, string metaData) : base(msgID, subID)
+		{
+			this.iChannel = channel;
+			this.sMetaData = metaData;
+		}
+
 		public UInt16 Channel
 		{
 			get
@@ -1007,6 +1090,14 @@ namespace HostComputerInterface
 		bool bTransition;
 		UInt32 position;
 		UInt16 msecs;
+
+		public RecorderChannelSilenceTransition(byte msgID, byte subID, UInt16 channel, bool transition, UInt32 position, UInt16 msecs) : base(msgID, subID)
+		{
+			this.iChannel = channel;
+			this.bTransition = transition;
+			this.position = position;
+			this.msecs = msecs;
+		}
 
 		public UInt16 Channel
 		{
@@ -1094,6 +1185,12 @@ namespace HostComputerInterface
 			{
 				return channelCount;
 			}
+
+			set
+			{
+				channelCount = value;
+				channelList = new UInt16[value];
+			}
 		}
 
 		public UInt32 StartTime
@@ -1101,6 +1198,11 @@ namespace HostComputerInterface
 			get
 			{
 				return startpoint;
+			}
+
+			set
+			{
+				startpoint = value;
 			}
 		}
 
@@ -1110,6 +1212,11 @@ namespace HostComputerInterface
 			{
 				return startMs;
 			}
+
+			set
+			{
+				startMs = value;
+			}
 		}
 
 		public UInt32 EndTime
@@ -1117,6 +1224,11 @@ namespace HostComputerInterface
 			get
 			{
 				return endpoint;
+			}
+
+			set
+			{
+				endpoint = value;
 			}
 		}
 
@@ -1126,6 +1238,11 @@ namespace HostComputerInterface
 			{
 				return endMs;
 			}
+
+			set
+			{
+				endMs = value;
+			}
 		}
 
 		public bool Loop
@@ -1134,6 +1251,11 @@ namespace HostComputerInterface
 			get
 			{
 				return bLoop;
+			}
+
+			set
+			{
+				bLoop = value;
 			}
 		}
 
@@ -1506,6 +1628,11 @@ namespace HostComputerInterface
 		public RecorderReply GetRecorderReply()
 		{
 			return pRecorderReply;
+		}
+
+		public void SetRecorderReply(RecorderReply pReply)
+		{
+			pRecorderReply = pReply;
 		}
 	}
 
