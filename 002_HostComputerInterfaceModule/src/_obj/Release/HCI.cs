@@ -785,6 +785,34 @@ namespace HostComputerInterface
 
         public int RequestRecorderTextAction(RecorderData pRecorderData)
         {
+            MatrixComms.RecMessage MessageFormat = null;
+            byte[] data = null;
+            ushort iLength = (ushort)(pRecorderData.Data.Length);
+
+            //Create recorder text message, laid out as a single meta message
+            MessageFormat = new MatrixComms.RecMessage();
+            MessageFormat.SetMessageID(0x0096);
+            MessageFormat.SetMessageFlags(0x0010);
+            MessageFormat.SetMultiMessage(0x0001);
+            MessageFormat.SetMessageSubID(0x000B);
+
+            data = new byte[iLength + 6];
+            data.Initialize();
+            data[0] = (byte)((pRecorderData.Channel >> 8) & 0xFF);
+            data[1] = (byte)(pRecorderData.Channel & 0xFF);
+            data[2] = (byte)((iLength >> 8) & 0xFF);
+            data[3] = (byte)(iLength & 0xFF);
+            for (ushort i = 0; i < iLength; i++)
+            {
+                data[i + 4] = (byte)(pRecorderData.Data[i]);
+            }
+            data[iLength + 4] = (byte)((iLength >> 8) & 0xFF);
+            data[iLength + 5] = (byte)(iLength & 0xFF);
+            MessageFormat.SetMessage(0x0002, data);
+            MessageFormat.SetMessageLength((ushort)(data.Length + 2));
+
+            base.Send(MessageFormat);
+
             return 0;
         }
 
