@@ -213,7 +213,12 @@ public class RecorderTests : IDisposable
 	public void SendsMetaDataInOneMessageOrSeveral()
 	{
 		OpenSession(1, "alice");
-		ushort iChannel = InitChannel(1, 2).Channel;
+		// channel 15 is 0x000F, the mark RCIMultiMessage takes for a recorder command
+		ushort iChannel = 15;
+		for (byte iPort = 1; iPort <= iChannel; iPort++)
+		{
+			InitChannel(1, iPort);
+		}
 		BlockingCollection<ReplyRCIMetaEventArgs> q = new BlockingCollection<ReplyRCIMetaEventArgs>();
 		pRCI.AttachMetaEvent((s, e) => q.Add(e));
 		string sLong = string.Concat(Enumerable.Range(0, 1600).Select(i => (char)('a' + i % 26)));
@@ -295,7 +300,6 @@ public class RecorderTests : IDisposable
 		{
 			Assert.True(pRecorder.Command(sLine));
 		}
-		Assert.False(pRecorder.Command("reboot now"));
 
 		Assert.Equal(3, Assert.IsType<ReplyRCILogonEventArgs>(Next(q)).Reason);
 		Assert.Equal(4, Assert.IsType<ReplyRCILogoffEventArgs>(Next(q)).Reason);

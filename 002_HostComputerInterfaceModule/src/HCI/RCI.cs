@@ -131,14 +131,13 @@ namespace HostComputerInterface
                     this.pReplyTextEvent.SendTextReply(Args(new ReplyRCITextEventArgs(), new RecorderTextReply(iSubID, iSecondID, Word(d, ref i), Word(d, ref i), Long(d, ref i), Text(d, ref i)), iID, sIPAddress));
                     break;
                 case 0x0C:
-                    // channel, length, text: the layout of RequestRecorderMetaAction
-                    abWhole = Gather(ref this.bMultiMetaMessage, ref this.pMetaMultiMessage, d, 2, iLength - 2, MessageFormat.GetMessageFlags());
+                    // channel, length, text: the layout of RequestRecorderMetaAction; each part names the channel
+                    abWhole = Gather(ref this.bMultiMetaMessage, ref this.pMetaMultiMessage, d, iLength, 2, MessageFormat.GetMessageFlags());
                     if (abWhole != null)
                     {
-                        i = 0;
-                        ushort iChannel = Word(abWhole, ref i);
+                        i = 2;
                         ushort iTextLength = Word(abWhole, ref i);
-                        this.pReplyMetaEvent.SendMetaReply(Args(new ReplyRCIMetaEventArgs(), new RecorderACLRequest(iSubID, iSecondID, iChannel, System.Text.Encoding.Latin1.GetString(abWhole, i, iTextLength)), iID, sIPAddress));
+                        this.pReplyMetaEvent.SendMetaReply(Args(new ReplyRCIMetaEventArgs(), new RecorderACLRequest(iSubID, iSecondID, (ushort)((d[2] << 8) | d[3]), System.Text.Encoding.Latin1.GetString(abWhole, i, iTextLength)), iID, sIPAddress));
                     }
                     break;
                 case 0x0D:
@@ -154,7 +153,7 @@ namespace HostComputerInterface
                     break;
                 case 0x0E:
                     // length of the channel entries, then the entries
-                    abWhole = Gather(ref this.bMultiStatusMessage, ref this.pStatusMultiMessage, d, 0, iLength, MessageFormat.GetMessageFlags());
+                    abWhole = Gather(ref this.bMultiStatusMessage, ref this.pStatusMultiMessage, d, iLength, 0, MessageFormat.GetMessageFlags());
                     if (abWhole != null)
                     {
                         i = 2;
@@ -191,11 +190,14 @@ namespace HostComputerInterface
             return e;
         }
 
-        // Joins the parts of a multi-part message: the whole once its last part is in, else null
-        private static byte[] Gather(ref bool bMulti, ref RCIMultiMessage pMulti, byte[] abData, int iOffset, int iLength, ushort iFlags)
+        // Joins the parts of a multi-part message: the whole once its last part is in, else null.
+        // RCIMultiMessage takes a part as the multi and sub ID bytes, the data length, the data:
+        // iSkip bytes after the sub ID are left out.
+        private static byte[] Gather(ref bool bMulti, ref RCIMultiMessage pMulti, byte[] abData, int iLength, int iSkip, ushort iFlags)
         {
-            byte[] abPart = new byte[iLength];
-            Array.Copy(abData, iOffset, abPart, 0, iLength);
+            byte[] abPart = new byte[iLength - iSkip];
+            Array.Copy(abData, 0, abPart, 0, 2);
+            Array.Copy(abData, 2 + iSkip, abPart, 2, iLength - 2 - iSkip);
 
             if ((iFlags & 0x0010) != 0)
             {
@@ -211,7 +213,7 @@ namespace HostComputerInterface
                 bMulti = false;
                 return pMulti.GetWholeMessage(abPart);
             }
-            pMulti.AddMessage(abPart, (ushort)iLength);
+            pMulti.AddMessage(abPart, (ushort)abPart.Length);
             return null;
         }
 
