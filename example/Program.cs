@@ -13,7 +13,7 @@ class Program
 		Console.WriteLine("{0} from {1}: {2}", sWhat, e.IPAddress, e.GetRecorderReply() switch
 		{
 			RecorderStatusReply r => string.Format("ID {0}, condition {1}, start point {2}, duration {3}", r.ID, r.Condition, r.StartPoint, r.Duration),
-			RecorderRecReply r => string.Format("channel {0}, condition {1}, recorded at {2}", r.ID, r.Condition, r.DateTime),
+			RecorderRecReply r => string.Format("step {0}, channel {1}, condition {2}, recorded at {3}", r.RecorderSubID, r.ID, r.Condition, r.DateTime),
 			RecorderSessionReply r => string.Format("ID {0}, condition {1}", r.ID, r.Condition),
 			RecorderChannelInitReply r => string.Format("channel {0} on card {1}, port {2}, slot {3}", channel = r.Channel, r.PCCard, r.Port, r.Slot),
 			RecorderChannelReply r => string.Format("channel {0}", r.Channel),
