@@ -40,7 +40,6 @@ namespace RecorderStandIn
 		readonly List<NetworkStream> clients = new List<NetworkStream>();
 		ushort lastChannel;
 		byte activeSide;
-		string partnerIP = "";
 		DateTime booted = DateTime.Now;
 		TcpListener listener;
 
@@ -262,9 +261,7 @@ namespace RecorderStandIn
 					}
 					else if (second == 5)
 					{
-						string ip = S(d, 3, d.Length - 3).Split('\0')[0];
-						result = IPAddress.TryParse(ip, out _) ? 0 : 1;
-						partnerIP = result == 0 ? ip : partnerIP;
+						result = IPAddress.TryParse(S(d, 3, d.Length - 3).Split('\0')[0], out _) ? 0 : 1;
 					}
 					Send(stream, new Reply(0x09, second).W(0).W(result).L(0).L(Seconds(booted)).B(0));
 					break;

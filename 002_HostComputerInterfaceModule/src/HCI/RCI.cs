@@ -132,12 +132,13 @@ namespace HostComputerInterface
                     break;
                 case 0x0C:
                     // channel, length, text: the layout of RequestRecorderMetaAction; each part names the channel
+                    ushort iChannel = Word(d, ref i);
                     abWhole = Gather(ref this.bMultiMetaMessage, ref this.pMetaMultiMessage, d, iLength, 2, MessageFormat.GetMessageFlags());
                     if (abWhole != null)
                     {
                         i = 2;
                         ushort iTextLength = Word(abWhole, ref i);
-                        this.pReplyMetaEvent.SendMetaReply(Args(new ReplyRCIMetaEventArgs(), new RecorderACLRequest(iSubID, iSecondID, (ushort)((d[2] << 8) | d[3]), System.Text.Encoding.Latin1.GetString(abWhole, i, iTextLength)), iID, sIPAddress));
+                        this.pReplyMetaEvent.SendMetaReply(Args(new ReplyRCIMetaEventArgs(), new RecorderACLRequest(iSubID, iSecondID, iChannel, System.Text.Encoding.Latin1.GetString(abWhole, i, iTextLength)), iID, sIPAddress));
                     }
                     break;
                 case 0x0D:
