@@ -53,6 +53,7 @@ public class SocketTests
 
 		pSocket.Disconnect();
 		Assert.False(pSocket.ConnectionOK());
+		Assert.False(pSocket.Send(new byte[] { 0x96, 0x08 }));
 		pPeer.Stop();
 	}
 

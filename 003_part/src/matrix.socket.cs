@@ -136,7 +136,10 @@ namespace matrixsocket
 	        frame[aMessage.GetLength(0)+4] =(byte)0x2e;
 	        frame[aMessage.GetLength(0)+5] =(byte)0x8d;
 					
-						Write(frame);
+						if (!Write(frame))
+						{
+							return false;
+						}
 		    last_tx = Module.time(null); // Get time
 		    if(last_rx == 0)
 		    {
@@ -172,7 +175,7 @@ namespace matrixsocket
 			 	return iRet;
 	    }    
 
-	    void Write(byte[] aMessage)
+	    bool Write(byte[] aMessage)
 	    {
 	    	Socket stream = null;
 				try
@@ -185,7 +188,9 @@ namespace matrixsocket
 		    catch (Exception)
 		    {
 		        state = 0;
+		        return false;
 		    }    	    
+				return true;
 	    }                
 	    
 		// Non-blocking read
