@@ -41,6 +41,8 @@ public class MessageTests
 
 		Message pMessage = new Message(abRec);
 		Assert.Equal(abRec.Skip(2), pMessage.GetMessageData().Take(5));
+		Assert.Equal(0x96, pMessage.GetMessageID());
+		Assert.Equal(0x08, pMessage.GetMessageFlags());
 	}
 
 	[Fact]

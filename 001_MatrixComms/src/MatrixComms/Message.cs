@@ -28,8 +28,8 @@ namespace MatrixComms
 			ushort iLength = (ushort)(aMessage.GetLength(0) - 7 + 5);
 			pMessage.iMessageLength = (ushort)((((iLength + 16) >> 8) & 0x00FF) | (((iLength + 16) << 8) & 0xFF00));
 
-			pMessage.iMessageID = (ushort)((((aMessage[0]) >> 8) & 0x00FF) | (((aMessage[0]) << 8) & 0xFF00));
-			pMessage.iMessageFlags = (ushort)((((aMessage[1]) >> 8) & 0x00FF) | (((aMessage[1]) << 8) & 0xFF00));
+			pMessage.iMessageID = aMessage[0];
+			pMessage.iMessageFlags = aMessage[1];
 			System.Array.Copy(aMessage, 2, pMessage.abMessageData, 0, iLength);
 		}
 
