@@ -72,6 +72,7 @@ public class MessageTests
 		RCIMultiMessage pRecorderMulti = new RCIMultiMessage();
 		pRecorderMulti.AddMessage(new byte[] { 0, 0x0F, 0, 0, 0, 2, (byte)'a', (byte)'b' }, 8);
 		abWhole = pRecorderMulti.GetWholeMessage(new byte[] { 0, 0x0F, 0, 0, 0, 3, (byte)'c', (byte)'d', (byte)'e', 0xFF });
+		Assert.Equal(new byte[] { 0, 0x0F, 0, 0, 0, 5 }, abWhole.Take(6));
 		Assert.Equal("abcde", new string(abWhole.Skip(6).Select(b => (char)b).ToArray()));
 	}
 }

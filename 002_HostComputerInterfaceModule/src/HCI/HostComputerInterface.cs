@@ -413,10 +413,10 @@ namespace HostComputerInterface
 				//For recorders
 				//Copy in inline data...
 				Array.Copy(abMessage2, 6, Messages, j, iMessLen);
-				//put the message length back in.
+				//put the message length back in, less the 6-byte header.
 				j += (UInt16)iMessLen;
-				Messages[4] = (byte)((j & 0xff00) >> 8);
-				Messages[5] = (byte)(j & 0xff);
+				Messages[4] = (byte)(((j - 6) & 0xff00) >> 8);
+				Messages[5] = (byte)((j - 6) & 0xff);
 			}
 			else
 			{
