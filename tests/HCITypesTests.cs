@@ -50,6 +50,12 @@ public class HCITypesTests
 		Assert.Same(pLevel, pLevels.GetLevel());
 		Assert.Null(pLevels.GetLevel());
 
+		XPointLevelActions pXPointLevels = new XPointLevelActions();
+		pXPointLevels.SetDestinationPort(12);
+		pXPointLevels.AddXPointLevel(pLevel);
+		Assert.Equal(12, pXPointLevels.GetDestinationPort());
+		Assert.Same(pLevel, pXPointLevels.GetXPointLevel());
+
 		Port pPort = new Port();
 		PortActionList pPorts = new PortActionList();
 		pPorts.AddPort(pPort);

@@ -173,6 +173,11 @@ namespace HostComputerInterface
 	{
 		UInt16 iDestPort;
 
+		public void SetDestinationPort(UInt16 iPort)
+		{
+			iDestPort = iPort;
+		}
+
 		public void AddXPointLevel(Level pLevel)
 		{
 			base.AddAction(pLevel);
