@@ -13,7 +13,7 @@ namespace HostComputerInterface
 		{
 			if (iActionCount < alActionList.Count) 
 			{
-				ActionActionList pActionStruct = ((ActionActionList)(alActionList[iActionCount] as ActionActionList));
+				ActionActionList pActionStruct = alActionList[iActionCount] as ActionActionList;
 				iActionCount ++;
 				return (pActionStruct);
 			}

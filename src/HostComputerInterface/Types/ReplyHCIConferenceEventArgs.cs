@@ -22,15 +22,14 @@ namespace HostComputerInterface
 		}
 		public Port GetPort(UInt16 iPort)
 		{
-			Port pPort = (Port)(alPortList[iPort] as Port);
-			return (pPort);
+			return (alPortList[iPort] as Port);
 		}	
 
 		public Port GetPort()
 		{
 			if (iCount < iPortCount) 
 			{
-				Port pPort = (Port)(alPortList[iCount] as Port);
+				Port pPort = alPortList[iCount] as Port;
 				iCount ++;
 				return (pPort);
 			}

@@ -19,7 +19,7 @@ namespace HostComputerInterface
 		{
 			if (Count < iFirmwareCount) 
 			{
-				return (HCIFirmwareStatus)(alFirmwareStatus[Count++] as HCIFirmwareStatus);
+				return (alFirmwareStatus[Count++] as HCIFirmwareStatus);
 			}
 			return null;
 		}

@@ -20,7 +20,7 @@ namespace HostComputerInterface
 			
 			if (iCount < iCardCount) 
 			{
-				pCardAction = (GPIO_SFOCardAction) (pGPIO_SFOCardStatus[iCount] as GPIO_SFOCardAction);
+				pCardAction = pGPIO_SFOCardStatus[iCount] as GPIO_SFOCardAction;
 				iCount ++;
 				return pCardAction;
 			}
@@ -29,7 +29,7 @@ namespace HostComputerInterface
 
 		public GPIO_SFOCardAction SelectCard(byte iCard)
 		{
-			pCardAction = (GPIO_SFOCardAction)(pGPIO_SFOCardStatus[iCard] as GPIO_SFOCardAction);
+			pCardAction = pGPIO_SFOCardStatus[iCard] as GPIO_SFOCardAction;
 			return (pCardAction);
 		}
 

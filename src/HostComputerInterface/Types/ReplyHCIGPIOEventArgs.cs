@@ -19,7 +19,7 @@ namespace HostComputerInterface
 		{
 			if (iCount < iPinCount) 
 			{
-				GPIO_SFOPinStatus pPinStatus = (GPIO_SFOPinStatus)(alPinStatus[iCount] as GPIO_SFOPinStatus);
+				GPIO_SFOPinStatus pPinStatus = alPinStatus[iCount] as GPIO_SFOPinStatus;
 				iCount ++;
 				return pPinStatus;
 			}
@@ -28,8 +28,7 @@ namespace HostComputerInterface
 
 		public GPIO_SFOPinStatus SelectPin(UInt16 iPin)
 		{
-			GPIO_SFOPinStatus pPinStatus = (GPIO_SFOPinStatus)(alPinStatus[iPin] as GPIO_SFOPinStatus);
-			return (pPinStatus);
+			return (alPinStatus[iPin] as GPIO_SFOPinStatus);
 		}
 	}
 }

@@ -14,7 +14,7 @@ namespace HostComputerInterface
 		{
 			if (iCount < iLevelCount) 
 			{
-				InputLevel pLevel = (InputLevel)(alInputLevels[iCount] as InputLevel);
+				InputLevel pLevel = alInputLevels[iCount] as InputLevel;
 				iCount ++;
 				return pLevel;
 			}
@@ -22,8 +22,7 @@ namespace HostComputerInterface
 		}
 		public InputLevel SelectLevel(UInt16 iPort)
 		{
-			InputLevel pLevel = (InputLevel)(alInputLevels[iPort] as InputLevel);
-			return (pLevel);
+			return (alInputLevels[iPort] as InputLevel);
 		}
 
 	}

@@ -19,7 +19,7 @@ namespace HostComputerInterface
 		{
 			if (Count < iKeysetCount) 
 			{
-				return (HCIKeysetStatus)(alKeysetStatus[Count++] as HCIKeysetStatus);
+				return (alKeysetStatus[Count++] as HCIKeysetStatus);
 			}
 			return null;
 		}

@@ -15,7 +15,7 @@ namespace HostComputerInterface
 		{
 			if (iCount < iLevelCount) 
 			{
-				OutputLevel pLevel = (OutputLevel)(alOutputLevels[iCount] as OutputLevel);
+				OutputLevel pLevel = alOutputLevels[iCount] as OutputLevel;
 				iCount ++;
 				return pLevel;
 			}
@@ -24,8 +24,7 @@ namespace HostComputerInterface
 
 		public OutputLevel SelectLevel(UInt16 iPort)
 		{
-			OutputLevel pLevel = (OutputLevel)(alOutputLevels[iPort] as OutputLevel);
-			return (pLevel);
+			return (alOutputLevels[iPort] as OutputLevel);
 		}
 	}
 }

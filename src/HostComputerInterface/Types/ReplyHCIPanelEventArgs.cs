@@ -14,7 +14,7 @@ namespace HostComputerInterface
 		{
 			if (iCount < iPanelCount) 
 			{
-				PanelStatus	pPanelStatus = (PanelStatus)(alPanelStatus[iCount] as PanelStatus);
+				PanelStatus	pPanelStatus = alPanelStatus[iCount] as PanelStatus;
 				iCount ++;
 				return pPanelStatus;
 			}
@@ -23,8 +23,7 @@ namespace HostComputerInterface
 
 		public PanelStatus SelectPanel(UInt16 iPanel)
 		{
-			PanelStatus	pPanelStatus = (PanelStatus)(alPanelStatus[iPanel] as PanelStatus);
-			return pPanelStatus;
+			return (alPanelStatus[iPanel] as PanelStatus);
 		}
 	}
 }

@@ -19,7 +19,7 @@ namespace HostComputerInterface
 		{
 			if (iCount < iSlotCount) 
 			{
-				RCUStatus pRCUStatus = (RCUStatus)(alRCUStatus[iCount] as RCUStatus);
+				RCUStatus pRCUStatus = alRCUStatus[iCount] as RCUStatus;
 				iCount ++;
 				return (pRCUStatus);
 			}
@@ -28,8 +28,7 @@ namespace HostComputerInterface
 
 		public RCUStatus SelectCard(UInt16 iCard)
 		{
-			RCUStatus pRCUStatus = (RCUStatus)(alRCUStatus[iCard] as RCUStatus);
-			return (pRCUStatus);
+			return (alRCUStatus[iCard] as RCUStatus);
 		}
 	}
 }

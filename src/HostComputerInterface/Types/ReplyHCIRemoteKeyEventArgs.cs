@@ -19,7 +19,7 @@ namespace HostComputerInterface
 		{
 			if (iCount < iActionCount) 
 			{
-				RemoteKeyAction pRKA = (RemoteKeyAction)(alRemoteKeyActions[iCount] as RemoteKeyAction);
+				RemoteKeyAction pRKA = alRemoteKeyActions[iCount] as RemoteKeyAction;
 				iCount ++;
 				return (pRKA);
 			}
@@ -28,8 +28,7 @@ namespace HostComputerInterface
 
 		public RemoteKeyAction SelectAction(UInt16 iAction)
 		{
-			RemoteKeyAction pRKA = (RemoteKeyAction)(alRemoteKeyActions[iAction] as RemoteKeyAction);
-			return (pRKA);
+			return (alRemoteKeyActions[iAction] as RemoteKeyAction);
 		}
 
 	}

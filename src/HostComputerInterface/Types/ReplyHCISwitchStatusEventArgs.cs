@@ -12,14 +12,14 @@ namespace HostComputerInterface
 
 		public HCISwitchStatus SelectSwitch(UInt16 i)
 		{
-			return ((HCISwitchStatus)(alSwitchStatus[i] as HCISwitchStatus));
+			return (alSwitchStatus[i] as HCISwitchStatus);
 		}
 
 		public HCISwitchStatus SelectSwitch()
 		{
 			if (Count < iSwitchCount) 
 			{
-				return ((HCISwitchStatus)(alSwitchStatus[Count ++] as HCISwitchStatus));
+				return (alSwitchStatus[Count ++] as HCISwitchStatus);
 			}
 			return null;
 		}

@@ -19,7 +19,7 @@ namespace HostComputerInterface
 		{
 			if (iCount < iSlotCount) 
 			{
-				SysCardStatus pSysCardStatus = (SysCardStatus)(alSysCardStatus[iCount] as SysCardStatus);
+				SysCardStatus pSysCardStatus = alSysCardStatus[iCount] as SysCardStatus;
 				iCount ++;
 				return pSysCardStatus;
 			}
@@ -28,8 +28,7 @@ namespace HostComputerInterface
 
 		public SysCardStatus SelectCard(UInt16 iCard)
 		{
-			SysCardStatus pSysCardStatus = (SysCardStatus)(alSysCardStatus[iCard] as SysCardStatus);
-			return pSysCardStatus;
+			return (alSysCardStatus[iCard] as SysCardStatus);
 		}
 	}
 }

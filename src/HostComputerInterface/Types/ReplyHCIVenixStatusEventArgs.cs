@@ -18,7 +18,7 @@ namespace HostComputerInterface
 		{
 			if (Count < iVenixCount) 
 			{
-				return (HCIVenixStatus)(alVenixStatus[Count++] as HCIVenixStatus);
+				return (alVenixStatus[Count++] as HCIVenixStatus);
 			}
 			return null;
 		}

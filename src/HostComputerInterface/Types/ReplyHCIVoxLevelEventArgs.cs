@@ -14,7 +14,7 @@ namespace HostComputerInterface
 		{
 			if (iCount < iLevelCount) 
 			{
-				VoxLevel pLevel = (VoxLevel)(alVoxLevels[iCount] as VoxLevel);
+				VoxLevel pLevel = alVoxLevels[iCount] as VoxLevel;
 				iCount ++;
 				return pLevel;
 			}
@@ -23,8 +23,7 @@ namespace HostComputerInterface
 
 		public VoxLevel SelectLevel(UInt16 iPort)
 		{
-			VoxLevel pLevel = (VoxLevel)(alVoxLevels[iPort] as VoxLevel);
-			return (pLevel);
+			return (alVoxLevels[iPort] as VoxLevel);
 		}
 	}
 }

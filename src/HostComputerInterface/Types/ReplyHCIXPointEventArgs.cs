@@ -20,7 +20,7 @@ namespace HostComputerInterface
 		{
 			if (iXPointCount < iCrossPointCount) 
 			{
-				HCIXPointStatus pXPointStatus = (HCIXPointStatus)(alXPointStatus[iXPointCount] as HCIXPointStatus);
+				HCIXPointStatus pXPointStatus = alXPointStatus[iXPointCount] as HCIXPointStatus;
 				iXPointCount ++;
 				return (pXPointStatus);
 			}
@@ -29,8 +29,7 @@ namespace HostComputerInterface
 
 		public HCIXPointStatus SelectXPoint(UInt16 iXPoint)
 		{
-			HCIXPointStatus pXPointStatus = (HCIXPointStatus)(alXPointStatus[iXPoint] as HCIXPointStatus);
-			return pXPointStatus;
+			return (alXPointStatus[iXPoint] as HCIXPointStatus);
 		}
 	}
 }

@@ -42,7 +42,7 @@ namespace HostComputerInterface
 		{
 			if (iCount < iLevelCount) 
 			{
-				Level pLevel = (Level)(alLevels[iCount] as Level);
+				Level pLevel = alLevels[iCount] as Level;
 				iCount ++;
 				return pLevel;
 			}
