@@ -68,7 +68,7 @@ namespace HostComputerInterface
 			Object pAction = null;
 			if (iCount < alActionList.Count)
 			{
-				pAction = alActionList[(int)iCount];
+				pAction = alActionList[iCount];
 				iCount++;
 				return pAction;
 			}
@@ -136,7 +136,7 @@ namespace HostComputerInterface
 	{
 		public void AddGPIO_SFO(GPIO_SFOAction pGPIOAction)
 		{
-			base.AddAction(pGPIOAction as GPIO_SFOAction);
+			base.AddAction(pGPIOAction);
 		}
 
 		public GPIO_SFOAction GetGPIO_SFO()
@@ -152,7 +152,7 @@ namespace HostComputerInterface
 	{
 		public void AddConference(HCIConfControlAction iConfAction)
 		{
-			base.AddAction(iConfAction as HCIConfControlAction);
+			base.AddAction(iConfAction);
 		}
 
 		public HCIConfControlAction GetConference()
@@ -246,7 +246,7 @@ namespace HostComputerInterface
 	{
 		public void AddPort(Port pPort)
 		{
-			base.AddAction(pPort as Port);
+			base.AddAction(pPort);
 		}
 
 		public Port GetPort()
@@ -293,7 +293,6 @@ namespace HostComputerInterface
 			UInt16 i = 0, iLen = 0, j;
 			byte[] Message1 = null;
 			byte[] Messages = null;
-			Messages = null;
 
 			//determine the whole length
 			i = 0;
@@ -310,24 +309,23 @@ namespace HostComputerInterface
 			iLen -= (UInt16)(alMultiMessage.Count * 2);
 
 			//allocate length of complete message
-			byte[] cFooBar = new byte[iLen];
-			cFooBar.Initialize();
-			Messages = cFooBar;
+			Messages = new byte[iLen];
+			Messages.Initialize();
 			//now put array together...
 			i = 0;
 			j = 0;
 			UInt16 iTotal = 0;
 			while (i < alMultiMessage.Count)
 			{
-				Message1 = (alMultiMessage[(int)i] as Byte[]);
-				iTotal += (UInt16)((UInt16)((UInt16)(Message1[0] << 8)) + Message1[1]);
+				Message1 = alMultiMessage[i] as Byte[];
+				iTotal += (UInt16)((Message1[0] << 8) + Message1[1]);
 				Array.Copy(Message1, ((i > 0) ? 2 : 0), Messages, j, Message1.GetLength(0) - ((i > 0) ? 2 : 0));
 				j += (UInt16)(Message1.GetLength(0) - ((i > 0) ? 2 : 0));
 				i++;
 			}
 
 			//copy in last part of message
-			iTotal += (UInt16)((UInt16)((UInt16)(abMessage2[0] << 8)) + abMessage2[1]);
+			iTotal += (UInt16)((abMessage2[0] << 8) + abMessage2[1]);
 
 			Array.Copy(abMessage2, 2, Messages, j, abMessage2.GetLength(0) - 2);
 
@@ -357,7 +355,7 @@ namespace HostComputerInterface
 			//determine the whole length
 			i = 0;
 			UInt16 iMessLen, iTotalLen = 0;
-			iMessLen = (UInt16)(((UInt16)(abMessage2[4] << 8)) + abMessage2[5]);
+			iMessLen = (UInt16)((abMessage2[4] << 8) + abMessage2[5]);
 
 			while (i < alMultiMessage.Count)
 			{
@@ -366,7 +364,7 @@ namespace HostComputerInterface
 			}
 
 
-			if (((UInt16)(abMessage2[0] << 8)) + abMessage2[1] == 0x0f)
+			if ((abMessage2[0] << 8) + abMessage2[1] == 0x0f)
 			{
 				//In recorder command...
 				//we must do things differently
@@ -384,9 +382,8 @@ namespace HostComputerInterface
 			}
 
 			//allocate length of complete message
-			byte[] cFooBar = new byte[iTotalLen];
-			cFooBar.Initialize();
-			Messages = cFooBar;
+			Messages = new byte[iTotalLen];
+			Messages.Initialize();
 
 			//now put array together...
 			i = j = 0;
@@ -394,17 +391,17 @@ namespace HostComputerInterface
 
 			while (i < alMultiMessage.Count)
 			{
-				Message1 = (alMultiMessage[(int)i] as Byte[]);
+				Message1 = alMultiMessage[i] as Byte[];
 
 				//recorder command... ignore ext. hader...
-				if ((UInt16)(((UInt16)(Message1[0] << 8)) + Message1[1]) == 0x0f)
+				if ((Message1[0] << 8) + Message1[1] == 0x0f)
 				{
 					Array.Copy(Message1, ((i > 0) ? 6 : 0), Messages, j, Message1.GetLength(0) - ((i > 0) ? 6 : 0));
 					j += (UInt16)(Message1.GetLength(0) - ((i > 0) ? 6 : 0));
 				}
 				else
 				{
-					iDataLen += (UInt16)((UInt16)((UInt16)(Message1[2] << 8)) + Message1[3]);
+					iDataLen += (UInt16)((Message1[2] << 8) + Message1[3]);
 					Array.Copy(Message1, ((i > 0) ? 4 : 0), Messages, j, Message1.GetLength(0) - ((i > 0) ? 4 : 0));
 					j += (UInt16)(Message1.GetLength(0) - ((i > 0) ? 4 : 0));
 				}
@@ -413,7 +410,7 @@ namespace HostComputerInterface
 
 
 			//recorder command... ignore ext. hader...
-			if ((UInt16)(((UInt16)(Messages[0] << 8)) + Messages[1]) == 0x000f)
+			if ((Messages[0] << 8) + Messages[1] == 0x000f)
 			{
 				//For recorders
 				//Copy in inline data...
@@ -426,7 +423,7 @@ namespace HostComputerInterface
 			else
 			{
 				//copy in last part of message
-				iDataLen += (UInt16)((UInt16)((UInt16)(abMessage2[2] << 8)) + abMessage2[3]);
+				iDataLen += (UInt16)((abMessage2[2] << 8) + abMessage2[3]);
 				Array.Copy(abMessage2, 4, Messages, j, abMessage2.GetLength(0) - 4);
 				//write length back in
 				Messages[2] = (byte)((iDataLen & 0xff00) >> 8);
