@@ -148,7 +148,7 @@ namespace HostComputerInterface
             data[0] = (byte)((pRecorderSession.SessionID >> 8) & 0xFF);
             data[1] = (byte)(pRecorderSession.SessionID & 0xFF);
             MessageFormat.SetMessage(0x0002, data);
-            MessageFormat.SetMessageLength((ushort)(4));
+            MessageFormat.SetMessageLength(4);
 
             base.Send(MessageFormat);
 
@@ -173,7 +173,7 @@ namespace HostComputerInterface
             data[0] = (byte)((pRecorderSession.SessionID >> 8) & 0xFF);
             data[1] = (byte)(pRecorderSession.SessionID & 0xFF);
             MessageFormat.SetMessage(0x0003, data);
-            MessageFormat.SetMessageLength((ushort)(5));
+            MessageFormat.SetMessageLength(5);
 
             base.Send(MessageFormat);
 
@@ -393,7 +393,7 @@ namespace HostComputerInterface
             data[11] = (byte)(pRecorderPlay.EndTime & 0xFF);
             data[12] = (byte)((pRecorderPlay.EndMs >> 8) & 0xFF);
             data[13] = (byte)(pRecorderPlay.EndMs & 0xFF);
-            data[14] = (byte)(pRecorderPlay.SkipSilence);
+            data[14] = pRecorderPlay.SkipSilence;
             data[15] = (byte)(pRecorderPlay.Loop);
             data[16] = (byte)(pRecorderPlay.SubPath.Length);
             for (i = 0; i < pRecorderPlay.SubPath.Length; i++)
@@ -415,7 +415,6 @@ namespace HostComputerInterface
 
         public int RequestRecorderGroupForm(RecorderGroup pRecorderGroup)
         {
-            bool fTRUE = true;
             byte[] data;
             byte i;
             MatrixComms.RecMessage MessageFormat = null;
@@ -446,7 +445,7 @@ namespace HostComputerInterface
             data[11] = (byte)(pRecorderGroup.EndTime & 0xFF);
             data[12] = (byte)((pRecorderGroup.EndMs >> 8) & 0xFF);
             data[13] = (byte)(pRecorderGroup.EndMs & 0xFF);
-            data[14] = (byte)(pRecorderGroup.Loop == fTRUE ? (0x01) : 0x00);
+            data[14] = (byte)(pRecorderGroup.Loop ? 0x01 : 0x00);
             byte iMarker = 15;
             //Add channels
             for (i = 0; i < pRecorderGroup.ChannelCount; i++)
@@ -700,7 +699,7 @@ namespace HostComputerInterface
             MessageFormat.SetDualMessageID(0x05);
             for (byte x = 0; x < ipAddr.Length; x++)
             {
-                MessageFormat.SetByte((ushort)(x + 3), (ushort)(ipAddr[x]));
+                MessageFormat.SetByte((ushort)(x + 3), ipAddr[x]);
             }
             MessageFormat.SetByte((ushort)(ipAddr.Length + 4), 0x00);
             MessageFormat.SetMessageLength((ushort)(ipAddr.Length + 4));
@@ -843,7 +842,7 @@ namespace HostComputerInterface
                 iOffset = 2;
                 if (iMessageCount > 0)
                 {
-                    iLength = (ushort)(720);
+                    iLength = 720;
                 }
 
                 if (iMarker == 0 && iMessageCount > 0)
