@@ -17,11 +17,7 @@ namespace MatrixComms
 		// Sending Message via the connection pool - common for IP, RS232 or RS485
 		protected UInt16 Send(Message pNetMessage)
 		{
-			uint iResult;
-			
-			iResult = (cIPConnection.Send(pNetMessage.ToDataram()) ? (ushort)1 : (ushort)0);
-			
-			return (UInt16)iResult;
+			return (UInt16)(cIPConnection.Send(pNetMessage.ToDataram()) ? 1 : 0);
 		}
 
 		// Receive network Messages from the connection pool - independant of IP, RS232 or RS485

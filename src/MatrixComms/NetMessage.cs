@@ -51,59 +51,59 @@ namespace MatrixComms
 
 		public void SetCount(UInt16 iCount)
 		{
-			SetWord((ushort)0, iCount);
+			SetWord(0, iCount);
 		}
 
 		public void SetMessageType1(byte[] abMessage)
 		{
-			SetMessage((ushort)2, abMessage);
+			SetMessage(2, abMessage);
 		}
 
 		public void SetMessageType2(byte[] abMessage)
 		{
-			SetMessage((ushort)4, abMessage);
+			SetMessage(4, abMessage);
 		}
 
 		public void SetActionType(UInt16 iActionType)
 		{
-			SetWord((ushort)0, iActionType);
+			SetWord(0, iActionType);
 		}
 
 		// Specific Network messages
 		public void SetFileType(UInt16 iFileType)
 		{
-			SetWord((ushort)0, iFileType);
+			SetWord(0, iFileType);
 		}
 
 		public void SetConferenceNumber(UInt16 iConferenceNumber)
 		{
-			SetWord((ushort)0, iConferenceNumber);
+			SetWord(0, iConferenceNumber);
 		}
 
 		// for reset Type & Card
 		public void SetResetType(byte bResetType)
 		{
-			SetByte((ushort)0, bResetType);
+			SetByte(0, bResetType);
 		}
 
 		public void SetDestPort(UInt16 iDestPort)
 		{
-			SetWord((ushort)2, iDestPort);
+			SetWord(2, iDestPort);
 		}
 
 		public void SetCardNumber(UInt16 iCardNumber)
 		{
-			SetWord((ushort)0, iCardNumber);
+			SetWord(0, iCardNumber);
 		}
 
 		public void SetLoginAction(UInt16 iAction)
 		{
-			SetWord((ushort)0, iAction);
+			SetWord(0, iAction);
 		}
 
 		public void SetPowerUpAction(byte iPowerState)
 		{
-			SetByte((ushort)0, iPowerState);
+			SetByte(0, iPowerState);
 
 		}
 

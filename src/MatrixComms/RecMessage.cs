@@ -8,12 +8,12 @@ namespace MatrixComms
 	{
 		public void SetMultiMessage(ushort iMulti)
 		{
-			SetByte((ushort)0, iMulti);
+			SetByte(0, iMulti);
 		}
 
 		public void SetMessageSubID(ushort iSubID)
 		{
-			SetByte((ushort)1, iSubID);
+			SetByte(1, iSubID);
 		}
 
 		public void SetMessageLength(ushort iLength)
@@ -23,37 +23,37 @@ namespace MatrixComms
 
 		public void SetRecordMessageID(byte iRecID)
 		{
-			SetByte((ushort)2, iRecID);
+			SetByte(2, iRecID);
 		}
 
 		public void SetPlayMessageID(byte iPlayID)
 		{
-			SetByte((ushort)2, iPlayID);
+			SetByte(2, iPlayID);
 		}
 
 		public void SetStatusMessageID(byte iStatusID)
 		{
-			SetByte((ushort)2, iStatusID);
+			SetByte(2, iStatusID);
 		}
 
 		public void SetSwitchMessageID(byte iSwitchID)
 		{
-			SetByte((ushort)2, iSwitchID);
+			SetByte(2, iSwitchID);
 		}
 
 		public void SetDualMessageID(byte iDualID)
 		{
-			SetByte((ushort)2, iDualID);
+			SetByte(2, iDualID);
 		}
 
 		public void SetDualState(byte iDualState)
 		{
-			SetByte((ushort)3, iDualState);
+			SetByte(3, iDualState);
 		}
 
 		public void SetGroupMessageID(byte iGroupID)
 		{
-			SetByte((ushort)2, iGroupID);
+			SetByte(2, iGroupID);
 		}
 
 		// we have to convert our struct into a Dataram to send.
