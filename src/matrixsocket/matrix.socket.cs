@@ -34,11 +34,11 @@ namespace matrixsocket
 	    	if((state == 3)||(state == 4))
 	    	{
 		    	aMessage[0] = (byte)'Z';
-		    	aMessage[1] = (byte)0x0f;
-		    	aMessage[2] = (byte)0x00;
-		    	aMessage[3] = (byte)0x06;
-					aMessage[4] = (byte)0x2e; //crcl
-					aMessage[5] = (byte)0x8d; //crc2
+		    	aMessage[1] = 0x0f;
+		    	aMessage[2] = 0x00;
+		    	aMessage[3] = 0x06;
+					aMessage[4] = 0x2e; //crcl
+					aMessage[5] = 0x8d; //crc2
 
 		    	Write(aMessage);
 			    last_tx = Module.time(null); // Get time
@@ -126,15 +126,15 @@ namespace matrixsocket
 	        frame.Initialize();
 
 	        frame[0] = (byte)'Z';
-	        frame[1] =(byte)0x0f;
+	        frame[1] = 0x0f;
 	        frame[2] =(byte)(aMessage.GetLength(0)+6 >> 8);
 	        frame[3] = (byte)((aMessage.GetLength(0)+6) & 0xff);
 
 
 	        Array.Copy(aMessage,0,frame,4,aMessage.GetLength(0));
 
-	        frame[aMessage.GetLength(0)+4] =(byte)0x2e;
-	        frame[aMessage.GetLength(0)+5] =(byte)0x8d;
+	        frame[aMessage.GetLength(0)+4] = 0x2e;
+	        frame[aMessage.GetLength(0)+5] = 0x8d;
 					
 						if (!Write(frame))
 						{
@@ -148,14 +148,12 @@ namespace matrixsocket
 
 				state = 4;  // connected
 				retry_counter = 0;
-				bool bValue = true;					
-				return bValue;		      
+				return true;
 		}
 	
 	   	int Read(byte[] aMessage )
 	    {
 				int iRet = 0; 
-				SocketException ex = null;
 				iRet=0;
 				try
 				{
@@ -167,9 +165,8 @@ namespace matrixsocket
 				}
 				catch (SocketException e)
 		    {
-		        ex = e;
 		        state = 0; // Closed :--(
-		        iRet = (int) ex.ErrorCode;
+		        iRet = e.ErrorCode;
 		    }
 		
 			 	return iRet;
@@ -177,13 +174,11 @@ namespace matrixsocket
 
 	    bool Write(byte[] aMessage)
 	    {
-	    	Socket stream = null;
 				try
 			    {
 		        ushort iLen;            
 						iLen = (ushort)aMessage.GetLength(0);
-						stream = this.Client;
-						stream.Send(aMessage, 0, iLen, SocketFlags.None);
+						this.Client.Send(aMessage, 0, iLen, SocketFlags.None);
 					}
 		    catch (Exception)
 		    {
@@ -197,14 +192,12 @@ namespace matrixsocket
 	    short Peek(byte[] aMessage )
 	    {
 				short Ret;   
-				Socket stream = null;
 				Ret = 0;
 				try
 				{
 					if(networkStream.DataAvailable) // DataAvailable bytes pending
 					{
-						stream = this.Client;  
-						Ret = (short)stream.Receive(aMessage, aMessage.GetLength(0), SocketFlags.Peek);  
+						Ret = (short)this.Client.Receive(aMessage, aMessage.GetLength(0), SocketFlags.Peek);  
 					}
 				} catch(SocketException)
 				{
