@@ -504,8 +504,7 @@ namespace HostComputerInterface
 		{
 			if (iCount < alRoles.Count)
 			{
-				UInt16 i = (UInt16)(alRoles[iCount++]);
-				return i;
+				return (UInt16)(alRoles[iCount++]);
 			}
 			else
 			{

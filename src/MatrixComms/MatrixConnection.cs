@@ -67,9 +67,7 @@ namespace MatrixComms
 		// THIS IS NOT THE MATRIX CONNECTION!!! IT's the RS485 connection - not implemented with .Net
 		protected UInt16 PortConnect(byte iSystem)
 		{
-			int iResult = 0;
-
-			return (ushort)iResult;
+			return 0;
 		}
 
 		// This doesn't handle the PC connections (Host only, PC disconnects when object is destroyed)

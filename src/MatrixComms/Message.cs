@@ -46,15 +46,13 @@ namespace MatrixComms
 		public virtual byte[] ToDataram()
 		{
 			// deo nothing here
-			byte[] pData = null;
-			return pData;
+			return null;
 		}
 
 		public virtual ushort ToNetMessage(byte[] aMessage)
 		{
 			// deo nothing here
-			int iLength = 0;
-			return (ushort)iLength;
+			return 0;
 		}
 
 		public void SetMessageID(ushort iID)
