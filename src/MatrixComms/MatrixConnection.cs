@@ -24,15 +24,15 @@ namespace MatrixComms
 		// Returns 0 indicates NO data, >0 for received data & -1 for no connection.
 		protected short Receive(Message pNetMessage)
 		{
-			byte[] pNetmessage = null;
+			byte[] aMessage = null;
 			short iLength = 0;
 
 			if (cIPConnection.ConnectionOK())
 			{
-				pNetmessage = cIPConnection.Recv();
-				if (pNetmessage != null)
+				aMessage = cIPConnection.Recv();
+				if (aMessage != null)
 				{
-					iLength = (short)pNetMessage.ToNetMessage(pNetmessage);
+					iLength = (short)pNetMessage.ToNetMessage(aMessage);
 				}
 				// puke! there's NO data!
 				else
