@@ -416,7 +416,7 @@ namespace HostComputerInterface
 				//Copy in inline data...
 				Array.Copy(abMessage2, 6, Messages, j, iMessLen);
 				//put the message length back in, less the 6-byte header.
-				j += (UInt16)iMessLen;
+				j += iMessLen;
 				Messages[4] = (byte)(((j - 6) & 0xff00) >> 8);
 				Messages[5] = (byte)((j - 6) & 0xff);
 			}
