@@ -119,7 +119,7 @@ public class RecorderTests : IDisposable
 		foreach (byte iStep in new byte[] { 1, 3, 2 })
 		{
 			RecorderRecReply pReply = Reply<RecorderRecReply>(Next(q));
-			Assert.Equal(new object[] { (ushort)iChannel, (ushort)0, iStep, sDateTime }, new object[] { pReply.ID, pReply.Condition, pReply.RecorderSubID, pReply.DateTime });
+			Assert.Equal(new object[] { iChannel, (ushort)0, iStep, sDateTime }, new object[] { pReply.ID, pReply.Condition, pReply.RecorderSubID, pReply.DateTime });
 		}
 
 		pRCI.RequestRecorderRecordStart(new RecorderChannel { Channel = 99 });
@@ -141,7 +141,7 @@ public class RecorderTests : IDisposable
 		foreach (byte iStep in new byte[] { 0, 1, 3, 2 })
 		{
 			RecorderSessionReply pReply = Reply<RecorderSessionReply>(Next(q));
-			Assert.Equal(new object[] { (ushort)iChannel, (ushort)0, iStep }, new object[] { pReply.ID, pReply.Condition, pReply.RecorderSubID });
+			Assert.Equal(new object[] { iChannel, (ushort)0, iStep }, new object[] { pReply.ID, pReply.Condition, pReply.RecorderSubID });
 		}
 	}
 
