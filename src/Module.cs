@@ -10,5 +10,5 @@ class Module
 	[DllImport("msvcrt.dll", EntryPoint = "memcpy", CallingConvention = CallingConvention.Cdecl, SetLastError = false)]
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
 	[System.Security.SuppressUnmanagedCodeSecurity]
-	public static extern unsafe int MemCopy(void* p0, uint p1, void* p2);
+	public static extern unsafe int MemCopy(void* p0, void* p1, uint p2);
 }
