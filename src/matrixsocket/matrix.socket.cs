@@ -110,7 +110,7 @@ namespace matrixsocket
 	    {
 				try
 				{
-	     			networkStream.Close(); 
+	     			if (networkStream != null) networkStream.Close(); 
 	        		base.Close(); // Disconnect the socket
 				} catch(Exception)
 				{
