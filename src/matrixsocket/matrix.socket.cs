@@ -168,6 +168,10 @@ namespace matrixsocket
 		        state = 0; // Closed :--(
 		        iRet = e.ErrorCode;
 		    }
+				catch (IOException)
+		    {
+		        state = 0; // Closed
+		    }
 		
 			 	return iRet;
 	    }    
