@@ -193,15 +193,15 @@ namespace matrixsocket
 	    }                
 	    
 		// Non-blocking read
-	    short Peek(byte[] aMessage )
+	    int Peek(byte[] aMessage )
 	    {
-				short Ret;   
+				int Ret;   
 				Ret = 0;
 				try
 				{
 					if(networkStream.DataAvailable) // DataAvailable bytes pending
 					{
-						Ret = (short)this.Client.Receive(aMessage, aMessage.GetLength(0), SocketFlags.Peek);  
+						Ret = this.Client.Receive(aMessage, aMessage.GetLength(0), SocketFlags.Peek);  
 					}
 				} catch(SocketException)
 				{
