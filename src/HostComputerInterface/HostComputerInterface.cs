@@ -378,7 +378,7 @@ namespace HostComputerInterface
 				//determine length of last piece of message...
 				iTotalLen += (UInt16)abMessage2.GetLength(0);
 				//remove length of first two headers...
-				iTotalLen -= (UInt16)(alMultiMessage.Count * 2);
+				iTotalLen -= (UInt16)(alMultiMessage.Count * 4);
 			}
 
 			//allocate length of complete message
