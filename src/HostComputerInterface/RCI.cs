@@ -701,7 +701,7 @@ namespace HostComputerInterface
             {
                 MessageFormat.SetByte((ushort)(x + 3), ipAddr[x]);
             }
-            MessageFormat.SetByte((ushort)(ipAddr.Length + 4), 0x00);
+            MessageFormat.SetByte((ushort)(ipAddr.Length + 3), 0x00);
             MessageFormat.SetMessageLength((ushort)(ipAddr.Length + 4));
 
             base.Send(MessageFormat);
